@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class stop : MonoBehaviour 
+{
+	void Start () 
+	{
+	
+	}
+	
+	void Update () 
+	{
+	
+	}
+	
+	/// <summary>
+	/// The brake stays on only while the press is held down.
+	/// </summary>
+	void OnMouseDown()
+	{
+		bikemove.brake =true;
+	}
+
+	void OnMouseUp()
+	{
+		 bikemove.brake =false;
+	}	
+}
