@@ -320,6 +320,12 @@ public class JControlledCar : JCar
 		{
 			// levelsUnlocked is static, so it keeps its value across scene loads.
 			levelsUnlocked=levelNumber+1;
+			// Saved for the level selects as well, never lowering a higher saved value.
+			if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) < levelsUnlocked)
+			{
+				PlayerPrefs.SetInt(gameEnum.LevelsUnlocked, levelsUnlocked);
+				GSConfig.checkAchievments();
+			}
             Application.LoadLevel("LevelComplete");
 		}
 		else
@@ -412,7 +418,7 @@ public class JControlledCar : JCar
         if (playerAnim.transform.parent != null)
         {
             flipEffect.particleSystem.Play();
-            flipEffect.particleSystem.transform.position = Motorcycle_Controller.effectposi;
+            flipEffect.particleSystem.transform.position = transform.position;
             FlipText.text = str;
         }
         iTween.FadeTo(FlipText.gameObject, iTween.Hash("alpha", 0, "time", 1,  "delay", 0.5f, "easetype", "easeincubic"));
@@ -461,6 +467,9 @@ public class JControlledCar : JCar
             // while not paused.
             if (GUI.Button(new Rect(Screen.width - 80, 20, 50, 50), string.Empty,pauseStyle))
             {
+                gamePause = true;
+                Time.timeScale = 0;
+                pauseBg.gameObject.SetActive(true);
             }
         }
         

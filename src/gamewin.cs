@@ -220,7 +220,7 @@ public class gamewin : MonoBehaviour {
 		
 		// From level 8 on, only times over one minute drop to 200, so 1:40 gives 1000, 1:55 gives
 		// 500 and 2:00 gives 200. Below level 8 any time of a minute or more gives 200.
-		if(Motorcycle_Controller.CurrentLevel >= 8)
+		if(JControlledCar.levelNumber >= 8)
 			{
 			if(camer.displayMinutes > 1)
 				{
@@ -336,9 +336,10 @@ public class gamewin : MonoBehaviour {
 			// The level number is raised before it is saved and before the name is built, so
 			// finishing level 3 stores 4 and sets "Level4". The next scene is vehicle selection,
 			// not the level itself.
-			Motorcycle_Controller.CurrentLevel ++;
-			PlayerPrefs.SetInt(gameEnum.LevelsUnlocked, Motorcycle_Controller.CurrentLevel);
-			Levels.levelname = "Level" + Motorcycle_Controller.CurrentLevel;
+			JControlledCar.levelNumber ++;
+			PlayerPrefs.SetInt(gameEnum.LevelsUnlocked, JControlledCar.levelNumber);
+			GSConfig.checkAchievments();
+			Levels.levelname = "Level" + JControlledCar.levelNumber;
 			Application.LoadLevel("vehicleselection");
 		}	
 			if (replaybtn.GetScreenRect().Contains(position))

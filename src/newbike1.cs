@@ -45,9 +45,9 @@ public class newbike1 : MonoBehaviour {
 	
 	
 	void Update () {
-		accelarate = multipletouch.acc;
-		tiltRight=multipletouch.right;
-		tiltLeft=multipletouch.left;
+		accelarate = multitouchdemo.accelG;
+		tiltRight=multitouchdemo.Right;
+		tiltLeft=multitouchdemo.Left;
 		//Calculate Current speed in kmh
 
 		currentSpeed = (((float)(6 * WheelR.radius * WheelR.rpm  * 60)) / 1000);

@@ -24,7 +24,7 @@ public class newbikecopy : MonoBehaviour {
     public float engrpm;
     float Freno=-20;
     bool accelarate;
-    bool brake;
+    public static bool brake;
     float engtorque=15;
     public static bool isair;
     float mass=1600;

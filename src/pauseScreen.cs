@@ -19,7 +19,7 @@ public class pauseScreen : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		SmoothFollowCs.savePoint1 = false;
+		camer.savePoint1 = false;
 		levelName = Application.loadedLevelName;
 		resetBtn = GameObject.Find("reset").guiTexture;
 		// Every inset below is sized and placed as a fraction of Screen.width, so the layout
@@ -86,7 +86,7 @@ public class pauseScreen : MonoBehaviour {
 			
 		}
 		if(mGamesBtn.GetScreenRect().Contains(position)){
-
+			WebViewTest.mee.moreGames();
 		}
 
 		if(homeBtn.GetScreenRect().Contains(position)){

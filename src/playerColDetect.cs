@@ -12,7 +12,7 @@ public class playerColDetect : MonoBehaviour {
     private float count = 2f;
 
 void Start () {
-		playerAnim = GameObject.Find ("charwithanimray");
+		playerAnim = GameObject.Find ("charwithanim");
         levelName = camer.LevelName;
     }
 

@@ -17,11 +17,11 @@ public class stop : MonoBehaviour
 	/// </summary>
 	void OnMouseDown()
 	{
-		bikemove.brake =true;
+		newbikecopy.brake =true;
 	}
 
 	void OnMouseUp()
 	{
-		 bikemove.brake =false;
+		 newbikecopy.brake =false;
 	}	
 }

@@ -50,7 +50,7 @@ public class textureAllign11 : MonoBehaviour {
 	{
 		// Cleared on entering this screen so the follow camera does not start from a saved point
 		// when the next level loads.
-		SmoothFollowCs.savePoint1 = false;
+		camer.savePoint1 = false;
 		
 		// GameObject.Find returns null for a missing name, so renaming any of these scene objects
 		// throws in Start.

@@ -1,0 +1,4 @@
+public class gameConfigs
+{
+	public static string APP_ID = "YOUR_APP_ID";
+}
