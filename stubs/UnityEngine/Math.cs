@@ -104,7 +104,7 @@ namespace UnityEngine
 		static float Degrees(double radians)
 		{
 			double d = Math.Round(radians * 180 / Math.PI, 3);
-			return (float)(d < 0 ? d + 360 : d);
+			return (float)((d % 360 + 360) % 360);
 		}
 	}
 
