@@ -80,7 +80,7 @@ public static class Program
 				Host.Run(Number(c[2]));
 				Input.touches = new Touch[0];
 				break;
-			case "key": Hold(c[1], 0); break;
+			case "key": Tap(c[1]); break;
 			case "hold": Hold(c[1], Number(c[2])); break;
 			case "enter": Find(c[1]).SendMessage("OnTriggerEnter", Find(c[2]).GetComponent<Collider>()); break;
 			case "hit": Find(c[1]).SendMessage("OnCollisionEnter", new Collision { gameObject = Find(c[2]) }); break;
@@ -133,7 +133,13 @@ public static class Program
 			return;
 		}
 		Input.mousePosition = point;
-		Hold("mouse 0", 0);
+		Tap("mouse 0");
+	}
+
+	/// <summary>A key or button down for one frame, up the next.</summary>
+	static void Tap(string key)
+	{
+		Hold(key, 0);
 		Host.Frame();
 	}
 
