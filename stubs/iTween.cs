@@ -45,10 +45,12 @@ public class iTween : MonoBehaviour
 		get { return guiTexture != null ? guiTexture.color.a : gameObject.guiText.material.color.a; }
 		set
 		{
+			Color c = guiTexture != null ? guiTexture.color : gameObject.guiText.material.color;
+			c.a = value;
 			if (guiTexture != null)
-				guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, value);
+				guiTexture.color = c;
 			else
-				gameObject.guiText.material.color = new Color(gameObject.guiText.material.color.r, gameObject.guiText.material.color.g, gameObject.guiText.material.color.b, value);
+				gameObject.guiText.material.color = c;
 		}
 	}
 
