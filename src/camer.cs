@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The level camera's timer and save points. A level that starts with a save point set puts the car
-/// there, so the reload after a fall or a crash resumes from it.
+/// The level camera's timer and save points. A level that starts with SavePoint set puts the car
+/// there, or at SavePoint2 when that is set too, so the reload after a fall or a crash resumes from
+/// it. A level that starts without SavePoint clears SavePoint2 as well.
 /// </summary>
 public class camer : MonoBehaviour
 {
@@ -23,9 +24,11 @@ public class camer : MonoBehaviour
 
 	void Start()
 	{
-		if (savePoint2)
+		if (!savePoint1)
+			savePoint2 = false;
+		else if (savePoint2)
 			car.position = GameObject.Find("SavePoint2").transform.position;
-		else if (savePoint1)
+		else
 			car.position = GameObject.Find("SavePoint").transform.position;
 	}
 

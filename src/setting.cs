@@ -108,7 +108,10 @@ public class setting : MonoBehaviour
 		
 		if(Soundicon.GetScreenRect().Contains(position))
 		{
-			
+			if(sounds.SoundSource.isPlaying)
+				sounds.SoundSource.Stop();
+			else
+				sounds.SoundSource.Play();
 		}
 			
 	}

@@ -26,6 +26,10 @@ public class JobTests
 		Rect home = Find("home_button").guiTexture.GetScreenRect();
 		Assert.Equal(524.8, home.x, 2);
 		Assert.Equal(128, home.width);
+		Run("tap soundicon");
+		Assert.False(sounds.SoundSource.isPlaying);
+		Run("tap soundicon");
+		Assert.True(sounds.SoundSource.isPlaying);
 		Run("tap upgrade");
 		Assert.Equal("vehicleselection", Scene);
 		Play("load settings wait 2.8 tap home_button");
@@ -105,6 +109,8 @@ public class JobTests
 		Assert.True(JControlledCar.iscirclepoint && JControlledCar.ispoint);
 		Run("wait 3.1");
 		Assert.False(JControlledCar.iscirclepoint || JControlledCar.ispoint);
+		Run("enter car DestinationPoint wait 1.6 load MR3DLevel-2 wait 0.1");
+		Assert.Equal(new Vector3(0, 0.9f, 0), Find("car").transform.position);
 	}
 
 	[Fact]
