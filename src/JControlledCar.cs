@@ -161,10 +161,10 @@ public class JControlledCar : JCar
                 }
                 accel = -1;
             }
-            else if (accel > 0f)
+            else if (accel != 0f)
             {
-                // Positive accel decays geometrically with no input, e.g. 1 -> 0.95 -> 0.9025. A
-                // negative accel is not decayed and stays at -1.
+                // accel decays geometrically toward 0 with no input, e.g. 1 -> 0.95 -> 0.9025, and
+                // -1 -> -0.95 after the brake.
                 float rate = (accel / 20f);
                 accel -= rate;
             }
@@ -261,14 +261,16 @@ public class JControlledCar : JCar
             else if (automatic && MotorRPM < shiftDownRPM && CurrentGear > 1) // engine lagging, gear down
                 ShiftDown();
 
-            // In gear 0 the sign flips, so a brake input of -1 reaches HandleMotor as +1.
+            // In gear 0 the sign flips, so a brake input of -1 reaches HandleMotor as +1; accel
+            // itself keeps its sign.
+            float motorAccel = accel;
             if (automatic && CurrentGear == 0)
             {
-                accel = -accel;
+                motorAccel = -accel;
             }
            
            
-            HandleMotor(rotx, accel);
+            HandleMotor(rotx, motorAccel);
         }
         // Falling below the limit reloads the current scene.
         if (transform.position.y < limitFallHeight)

@@ -80,7 +80,7 @@ public class Vehicle2D : MonoBehaviour {
 			// all the others.
 			transform.position = checkpoint.transform.position;
 		
-			transform.Rotate(0,0,0);
+			transform.eulerAngles = new Vector3(0,0,0);
 			rigidbody.velocity  = Vector3.zero;
 			reset = false;
 		}
@@ -127,7 +127,7 @@ public class Vehicle2D : MonoBehaviour {
 						_body.velocity = _body.velocity + new Vector3(-initialVelo, 0, 0);
 					} else if (time > 0) {
 						print("Decreasing velocity");
-						_body.velocity = _body.velocity + new Vector3(-_speed, 0, 0);
+						_body.velocity = _body.velocity + new Vector3(-Mathf.Abs(_speed), 0, 0);
 					}
 					
 				} else if (power == 0) {

@@ -334,10 +334,11 @@ public class gamewin : MonoBehaviour {
 		if (playBtn.GetScreenRect().Contains(position))
 		{
 			// The level number is raised before it is saved and before the name is built, so
-			// finishing level 3 stores 4 and sets "Level4". The next scene is vehicle selection,
-			// not the level itself.
+			// finishing level 3 stores 4, unless a higher level is saved, and sets "Level4". The
+			// next scene is vehicle selection, not the level itself.
 			JControlledCar.levelNumber ++;
-			PlayerPrefs.SetInt(gameEnum.LevelsUnlocked, JControlledCar.levelNumber);
+			if (PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) < JControlledCar.levelNumber)
+				PlayerPrefs.SetInt(gameEnum.LevelsUnlocked, JControlledCar.levelNumber);
 			GSConfig.checkAchievments();
 			Levels.levelname = "Level" + JControlledCar.levelNumber;
 			Application.LoadLevel("vehicleselection");

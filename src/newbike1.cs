@@ -84,6 +84,11 @@ public class newbike1 : MonoBehaviour {
 			WheelF.brakeTorque = 2.0f;
 			WheelR.brakeTorque = 2.0f;
 		}
+		else
+		{
+			WheelF.brakeTorque = 0.0f;
+			WheelR.brakeTorque = 0.0f;
+		}
 		
 		//Tilt Left
 		if(tiltLeft == true)
@@ -124,11 +129,11 @@ public class newbike1 : MonoBehaviour {
 		
 		WheelHit groundF;
 		WheelHit groundR;
-		// True only when both wheels report a ground hit.
+		// False only when both wheels report a ground hit.
 		if(WheelF.GetGroundHit(out groundF) && WheelR.GetGroundHit(out groundR))
-			isair=true;
-		else
 			isair=false;
+		else
+			isair=true;
 	}
 
 	

@@ -35,8 +35,6 @@ public class newbikecopy : MonoBehaviour {
     }
    
     void Update () {
-        // Extra downward force of mass × gravity, added every frame on top of Unity's gravity.
-        rigidbody.AddForce(mass*Physics.gravity);
       shiftgears();
         
             // The button branches below assign after this line, so their values decide the final
@@ -80,7 +78,8 @@ public class newbikecopy : MonoBehaviour {
 
    void FixedUpdate()
    {
-   
+        // Extra downward force of mass × gravity, added every physics step on top of Unity's gravity.
+        rigidbody.AddForce(mass*Physics.gravity);
        
        if(CurSpeed>50 && WheelF.isGrounded)
            {
@@ -155,15 +154,15 @@ public class newbikecopy : MonoBehaviour {
 	WRmesh.transform.rotation = WheelR.transform.rotation * Quaternion.Euler(0,WheelR.steerAngle-90,-RotVal2);
 	RotVal2 += WheelR.rpm * 6*  Time.deltaTime;
         WheelHit hit4;
-	// isair is set true only when both wheels report a ground hit.
+	// isair is set false only when both wheels report a ground hit.
 	if(WheelF.GetGroundHit(out hit1)&& WheelR.GetGroundHit(out hit4))
 	{
           
-		isair=true;
+		isair=false;
 	}
 	else
 	{
-		isair=false;
+		isair=true;
 	
 	
 	}

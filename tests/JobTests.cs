@@ -80,6 +80,8 @@ public class JobTests
 		Run("touch brake 0.1");
 		Assert.Equal(0, car.CurrentGear);
 		Assert.True(Wheel("rear wheel").motorTorque < 0);
+		Run("wait 0.5");
+		Assert.Equal(0, car.CurrentGear);
 	}
 
 	[Fact]
@@ -122,6 +124,8 @@ public class JobTests
 		Assert.Equal("LevelComplete", Scene);
 		Assert.Equal(5, PlayerPrefs.GetInt("LevelsUnlocked"));
 		Assert.Equal(new[] { "ACHIEVEMENT_ID_4" }, PlayGameServices.unlocked);
+		Play("pref LevelsUnlocked 7 load MR3DLevel-4 wait 0.1 enter car DestinationPoint wait 1.1");
+		Assert.Equal(7, PlayerPrefs.GetInt("LevelsUnlocked"));
 		Play("load MR3DLevel-10 wait 0.1 enter car DestinationPoint wait 1.1");
 		Assert.Equal("gameWin", Scene);
 		Play("load MR3DLevel-2 wait 0.1 move car 0 -16 5 wait 0.1");
@@ -212,6 +216,8 @@ public class JobTests
 		Assert.Equal("Level4", Scene);
 		Play("load gameWin wait 2.5 tap Homebtn");
 		Assert.Equal("Menu", Scene);
+		Play("pref LevelsUnlocked 7 load gameWin wait 2.5 tap playbutton");
+		Assert.Equal(7, PlayerPrefs.GetInt("LevelsUnlocked"));
 	}
 
 	[Fact]
@@ -261,10 +267,13 @@ public class JobTests
 		Assert.Equal(15 / 0.63f, Wheel("WheelR").motorTorque, 3);
 		Assert.Equal(6, Find("bike").GetComponent<newbike1>().currentgear);
 		Near(new Vector3(0, 0.4f, 1), Find("WFmesh").transform.position);
+		Assert.False(newbike1.isair);
 		Run("wait 0.05");
 		Assert.Equal(-72 / 5f, Wheel("WheelF").motorTorque, 3);
 		Run("touch left 0.25");
 		Assert.Equal(360 - 14 * 10 / 60f, Find("bike").transform.eulerAngles.x, 2);
+		Run("move bike 0 10 0 wait 0.05");
+		Assert.True(newbike1.isair);
 	}
 
 	[Fact]
@@ -278,8 +287,10 @@ public class JobTests
 		Assert.Equal(0, Wheel("WheelR").brakeTorque);
 		Run("hold w 0.1");
 		Assert.Equal(Vector3.zero, Find("bike").rigidbody.addedTorque);
+		Assert.False(newbikecopy.isair);
 		Run("move bike 0 5 0 hold w 0.1");
 		Assert.Equal(new Vector3(100, 0, 0), Find("bike").rigidbody.addedTorque);
+		Assert.True(newbikecopy.isair);
 	}
 
 	[Fact]
@@ -300,6 +311,11 @@ public class JobTests
 		Run("move vehicle 0 10 0 wait 0.05 call vehicle SetTorque 1");
 		Assert.Equal(-50, Physics.gravity.y);
 		Assert.Equal(1, Find("vehicle").rigidbody.velocity.x);
+		Run("move vehicle 5 1 0 turn vehicle 0 0 30 speed vehicle -5 0 0 wait 0.05 call vehicle SetTorque -1");
+		Assert.Equal(-10, Find("vehicle").rigidbody.velocity.x);
+		Run("set Vehicle2D.reset true wait 0.02");
+		Near(new Vector3(0, 1, 0), Find("vehicle").transform.position);
+		Near(Vector3.zero, Find("vehicle").transform.eulerAngles);
 	}
 
 	[Fact]
