@@ -31,32 +31,32 @@ class WebViewCallbackTest : IWebViewCallback {
 class WebViewCallbackTest2 : IWebViewCallback {
     public void onLoadStart (string url) {
         // Starts empty so URLs without '=' match no branch and do nothing.
-        string kamsu="";
+        string answer="";
         string[] urlsplit = url.Split('=');
         if (urlsplit.Length > 1) {
-             kamsu= urlsplit[1];
+             answer= urlsplit[1];
         }
         
         
-        if(kamsu=="yes") {
+        if(answer=="yes") {
             // A length of 1 or less skips opening the exit page, but the quit still runs.
             if (LoadXML.exitGame.Length>1){
             Application.OpenURL(LoadXML.exitGame);
             }
-            WebViewTest.mee.quietme();
+            WebViewTest.mee.quitGame();
         }
         
-        else if(kamsu=="no") {
+        else if(answer=="no") {
             WebViewTest.mee.webview2.SetVisibility(false) ;
             WebViewTest.ismoreGamesShowing=false;
         }
-        else if(kamsu=="rateit") {
+        else if(answer=="rateit") {
             WebViewTest.mee.webview2.SetVisibility(false) ;
             WebViewTest.ismoreGamesShowing=false;
             Application.OpenURL("market://details?id="+gameConfigs.APP_ID);
         }
-        else if (kamsu.Length > 8) {
-            string murl = "market://details?id="+kamsu;
+        else if (answer.Length > 8) {
+            string murl = "market://details?id="+answer;
             Application.OpenURL(murl);
         }
      

@@ -39,7 +39,7 @@ public class WebViewTest : MonoBehaviour
 		webview.SetVisibility(true);
 	}
 
-	public void quietme()
+	public void quitGame()
 	{
 		Application.Quit();
 	}
