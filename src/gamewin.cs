@@ -40,7 +40,7 @@ public class gamewin : MonoBehaviour {
 
 	public static string nextLevel;
 	
-	//Animation PoShifteds
+	//Animation Positions
 	private Vector3 _inhomePos = new Vector3(-1f,0.05f,1);
 	private Vector3 _inplayBtnPos = new Vector3(-1f,0.05f,1);
 	private Vector3 _inreplaybtnPos = new Vector3(-1f,0.05f,1);

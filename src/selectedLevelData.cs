@@ -127,59 +127,59 @@ public class selectedLevelData : MonoBehaviour
 		// GetInt returns 0 when the key has never been saved, so a fresh install shows all nine
 		// locks. A stored value N opens levels 2 to N, so 4 opens levels 2 to 4 and leaves 5 to 10
 		// locked.
-		int levelasscaded = PlayerPrefs.GetInt(gameEnum.LevelsUnlocked);
+		int levelsUnlocked = PlayerPrefs.GetInt(gameEnum.LevelsUnlocked);
 		// GameObject.Find returns only active objects, so this must run before any lock is hidden.
 		// If "lock2" is not found, the next line throws.
 		lockTex2 = GameObject.Find("lock2");
-		if(levelasscaded >= 2)
+		if(levelsUnlocked >= 2)
 		lockTex2.SetActive( false); 
 		else
 		lockTex2.SetActive(true); 
 		
 		lockTex3 = GameObject.Find("lock3");
-		if(levelasscaded >= 3)
+		if(levelsUnlocked >= 3)
 		lockTex3.SetActive( false); 
 		else
 		lockTex3.SetActive(true); 
 		
 		lockTex4 = GameObject.Find("lock4");
-		if(levelasscaded >= 4)
+		if(levelsUnlocked >= 4)
 		lockTex4.SetActive( false); 
 		else
 		lockTex4.SetActive(true); 
 		
 		lockTex5 = GameObject.Find("lock5");
-		if(levelasscaded >= 5)
+		if(levelsUnlocked >= 5)
 		lockTex5.SetActive( false); 
 		else
 		lockTex5.SetActive(true); 
 		
 		lockTex6 = GameObject.Find("lock6");
-		if(levelasscaded >= 6)
+		if(levelsUnlocked >= 6)
 		lockTex6.SetActive( false); 
 		else
 		lockTex6.SetActive(true); 
 		
 		lockTex7 = GameObject.Find("lock7");
-		if(levelasscaded >= 7)
+		if(levelsUnlocked >= 7)
 		lockTex7.SetActive( false); 
 		else
 		lockTex7.SetActive(true); 
 		
 		lockTex8 = GameObject.Find("lock8");
-		if(levelasscaded >= 8)
+		if(levelsUnlocked >= 8)
 		lockTex8.SetActive( false); 
 		else
 		lockTex8.SetActive(true); 
 		
 		lockTex9 = GameObject.Find("lock9");
-		if(levelasscaded >= 9)
+		if(levelsUnlocked >= 9)
 		lockTex9.SetActive( false); 
 		else
 		lockTex9.SetActive(true); 
 		
 		lockTex10 = GameObject.Find("lock10");
-		if(levelasscaded >= 10)
+		if(levelsUnlocked >= 10)
 		lockTex10.SetActive( false); 
 		else
 		lockTex10.SetActive(true); 
