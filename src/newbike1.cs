@@ -50,7 +50,7 @@ public class newbike1 : MonoBehaviour {
 		tiltLeft=multitouchdemo.Left;
 		//Calculate Current speed in kmh
 
-		currentSpeed = (((float)(6 * WheelR.radius * WheelR.rpm  * 60)) / 1000);
+		currentSpeed = 6 * WheelR.radius * WheelR.rpm * 60 / 1000;
 		// With radius 0.3 and 500 rpm, 6 * 0.3 * 500 * 60 / 1000 gives 54; rounding makes anything
 		// under 0.5 read as 0, which selects the zero-torque branch.
 		currentSpeed = Mathf.Round (currentSpeed);

@@ -45,7 +45,7 @@ void Start () {
 				Debug.DrawRay (transform.position, transform.forward, Color.red);	
 				
 				// Runs only once, because levelnotFailed is cleared below and stops further casts.
-				Rigidbody thisBodyryb = playerAnim.AddComponent<Rigidbody>();
+				playerAnim.AddComponent<Rigidbody>();
 				playerAnim.animation.Play ("CharAnim_Falling");								
 				playerAnim.rigidbody.AddExplosionForce (10.0F, transform.position, 10.0F);
 				// Detaching lets the falling driver move independently of the vehicle.
