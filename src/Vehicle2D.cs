@@ -94,10 +94,10 @@ public class Vehicle2D : MonoBehaviour {
 			// window.
 			if (power > 0 && prevInput) {
 				prevInput = false;
-				time = 1;
+				time = timeForStopInput;
 			} else if (power < 0 && !prevInput) {
 				prevInput = true;
-				time = 1;
+				time = timeForStopInput;
 			}
 			
 			foreach (Rigidbody _body in rigidbodys) {

@@ -81,12 +81,12 @@ public class newbikecopy : MonoBehaviour {
         // Extra downward force of mass × gravity, added every physics step on top of Unity's gravity.
         rigidbody.AddForce(mass*Physics.gravity);
        
-       if(CurSpeed>50 && WheelF.isGrounded)
+       if(CurSpeed>MaxSpeed && WheelF.isGrounded)
            {
                
            
            }
-           else if(CurSpeed>50 && !WheelF.isGrounded)
+           else if(CurSpeed>MaxSpeed && !WheelF.isGrounded)
            {
            }
     
