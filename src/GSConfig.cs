@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class GSConfig : MonoBehaviour
 {
-	public GSConfig(){}
-
 	public static bool isSignG=false;
 
 	public static string LB_1 = "LEADERBOARD_ID_1";
